@@ -12,7 +12,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class World
+public abstract class World : IDisposable
 {
     public static readonly int SpeechPort;
     static readonly Dictionary<FieldInfo, object> initial;
@@ -38,7 +38,9 @@ public abstract class World
     }
 
     protected string Output => output.ToString();
+    public void Dispose() => Assert.DoesNotContain("exception:", Output);
     protected static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line); }
+    protected static int Count(string name) => Engine.objects.Count(o => o.Live && o.name == name);
     protected static IEnumerable<T> Live<T>() where T : Component => Engine.Live<T>();
     protected static bool Shown(string name) => Engine.ScreenLines().Any(l => l.Split(' ', 2)[1].StartsWith(name + " "));
 

@@ -37,7 +37,7 @@ namespace UnityEngine
         internal GameObject(string name, bool withTransform)
         {
             this.name = name;
-            if (withTransform) transform = (Transform)AddComponent(typeof(Transform));
+            if (withTransform) components.Add(transform = new Transform { owner = this });
             Engine.objects.Add(this);
         }
 
