@@ -52,11 +52,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, playOnAwake, isPlaying;
+        public bool loop, playOnAwake;
         public float volume = 1, pitch = 1;
         public AudioRolloffMode rolloffMode;
-        public void Play() { isPlaying = true; Console.WriteLine($"audio: {name} plays {clip?.name}"); }
-        public void Stop() { isPlaying = false; Console.WriteLine($"audio: {name} stops"); }
+        public void Play() { Console.WriteLine($"audio: {name} plays {clip?.name}"); }
+        public void Stop() { Console.WriteLine($"audio: {name} stops"); }
         public void PlayOneShot(AudioClip oneShot) => Console.WriteLine($"audio: {name} plays {oneShot?.name}");
     }
 

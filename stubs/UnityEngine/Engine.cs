@@ -91,10 +91,10 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
-            input?.Invoke();
             List<MonoBehaviour> scripts = Live<MonoBehaviour>().ToList();
             foreach (MonoBehaviour m in scripts)
                 if (m.enabled && !m.started && m.gameObject.Live) { m.started = true; Call(m, "Start", null); }
+            input?.Invoke();
             foreach (MonoBehaviour m in scripts)
                 if (m.enabled && m.gameObject.Live) Call(m, "Update", null);
             foreach (MonoBehaviour m in Live<MonoBehaviour>())
