@@ -69,7 +69,6 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
         static GUITexture pressed, hovered;
         static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
-        static Vector2 mouse;
 
         // Back to an empty world, as at the start of the program.
         public static void Reset()
@@ -126,8 +125,7 @@ namespace UnityEngine
         // The topmost enabled GUITexture of an active object under the pointer; the one it leaves gets OnMouseExit.
         static void Point(float x, float y)
         {
-            mouse = new Vector2(x, y);
-            GUITexture top = Live<GUITexture>().Where(t => t.enabled && t.HitTest(mouse)).OrderByDescending(t => t.transform.position.z).FirstOrDefault();
+            GUITexture top = Live<GUITexture>().Where(t => t.enabled && t.HitTest(new Vector3(x, y, 0))).OrderByDescending(t => t.transform.position.z).FirstOrDefault();
             if (hovered != null && hovered != top) Send(hovered.gameObject, "OnMouseExit", null);
             hovered = top;
         }
