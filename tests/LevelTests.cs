@@ -70,6 +70,7 @@ public class LevelTests : World
     public void LevelFiveForcesTypeTwoAndTheHintWaitsForAMove()
     {
         Level(5, play: false);
+        Game.indicator.localScale = new Vector3(0.1f, 0.2f, 1);
         Run("wait 1");
         Enemy forced = Live<Enemy>().Single();
         Assert.Equal(2, forced.enmType);
@@ -79,6 +80,7 @@ public class LevelTests : World
         Vector3 scale = Game.indicator.localScale;
         Run("wait 0.25");
         Assert.NotEqual(scale, Game.indicator.localScale);
+        Assert.True((Game.indicator.localScale - new Vector3(0.1f, 0.2f, 1)).magnitude < 0.02f);
         Run("wait 3");
         Assert.Single(Live<Enemy>());
         Run("click 480 320", "touch began 890 450", "wait 3.5");
@@ -114,6 +116,8 @@ public class LevelTests : World
         Assert.Equal(0, FireBullets.isFired);
         Assert.Equal("fire_normal", fire.guiTexture.texture.name);
         Assert.InRange(Output.Split("plays shoot").Length - 1, 3, 4);
+        Run("touch began 860 100", "touch moved 700 100", "touch ended 700 100", "wait 0.1");
+        Assert.Equal(0, FireBullets.isFired);
         ShooterGameCamera aim = fire.cameraRotation;
         Run("touch moved 300 300 30 0");
         Assert.Equal(20, aim.angleH, 3);

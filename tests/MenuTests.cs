@@ -43,6 +43,7 @@ public class MenuTests : World
         Assert.All(first, c => Assert.True(c != null));
         Run("load menu", "wait 0.1");
         Assert.All(first, c => Assert.True(c != null));
+        Assert.Same(first[1], MusicPlayer.@delegate);
         Assert.Single(Live<Monitor>());
         Assert.Single(Live<LiveScript>());
         Assert.Single(Live<MusicPlayer>());

@@ -63,10 +63,10 @@ public class FireBullets : MonoBehaviour
     public virtual void Update()
     {
         Int32 totalTouches = Input.touchCount;
+        // Reset every frame, so isFired clears when no touch lies in rect.
+        isTouched = 0;
         if (GamePlay.playerStatus == PlayerStatus.actived && totalTouches > 0)
         {
-            // Reset every frame with touches, so isFired clears when no touch lies in rect.
-            isTouched = 0;
             for (Int32 i = 0; i < totalTouches; i++)
             {
                 Touch touch = Input.GetTouch(i);

@@ -29,13 +29,13 @@ public class MusicPlayer : MonoBehaviour
     public virtual void Awake ()
     {
         bool crtTag = true;
-        @delegate = this;
         if(isCreated == crtTag)
         {
             Destroy(gameObject);
         }
         else
         {
+            @delegate = this;
             audioSource = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
             audioSource.volume = 1f;
             audioSource.rolloffMode = AudioRolloffMode.Linear;

@@ -161,6 +161,8 @@ public void RotateRandomly(){
         yield return new WaitForSeconds(0.2f);
         iTween.ScaleTo((roundLaser.gameObject), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.4f));
         yield return new WaitForSeconds(0.4f);
+        // An enemy killed during the charge neither fires nor re-arms.
+        if (((Enemy)parent.GetComponent(typeof(Enemy))).enemyStatus == EnemyStatus.deActived) yield break;
         iTween.ScaleTo((roundLaser.gameObject), iTween.Hash("scale", new Vector3(5, 5, 5), "time", 0.4f));
         shootFlag = true;
         GamePlay.@delegate.audioSource.audio.PlayOneShot(sound_SnipperShot);

@@ -103,11 +103,14 @@ namespace UnityEngine
             OnFrame?.Invoke();
             EndFrame();
             if (pendingLevel != null) { Load(pendingLevel); EndFrame(); }
-            Input.touches.Clear();
+            // A finger that did not end this frame stays down, stationary, as on a device.
+            Input.touches = Input.touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+                .Select(t => new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Stationary }).ToList();
         }
 
+        // The one finger of the start's input, in that phase for a frame.
         public static void Touch(TouchPhase phase, Vector2 position, Vector2 delta) =>
-            Frame(() => Input.touches.Add(new Touch { phase = phase, position = position, deltaPosition = delta }));
+            Frame(() => Input.touches = new List<Touch> { new Touch { phase = phase, position = position, deltaPosition = delta } });
 
         public static void Press(float x, float y) => Frame(() =>
         {
