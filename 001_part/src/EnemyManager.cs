@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using BooJS = UnityScript.Lang.BooJS;
-using PlayerIOClientBridge = com.shephertz.app42.gaming.multiplayer.client.transformer.PlayerIOClientBridge;
-using SBJSProxyComponent = com.shephertz.app42.gaming.multiplayer.client.util.SBJSProxyComponent;
 using Boo.Lang.Runtime;
 
 /// <summary>
