@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Drives enemy spawning on timers and counts kills against totalEnm to end the level.
@@ -55,7 +54,7 @@ public class EnemyManager : MonoBehaviour
     public static Int32 enemiesKilled;
 
     [NonSerialized]
-    public static object spawnEnemyFlag;
+    public static Int32 spawnEnemyFlag;
 
     public Int32 level;
 
@@ -105,8 +104,8 @@ public class EnemyManager : MonoBehaviour
         Enemy.topAvailableEnemy = 0;
         // Offsets scale from a 480x320 layout, so 230 becomes 460 on a 960-wide screen.
         txt_Info.pixelOffset = new Vector2((230 * Screen.width / 480), (145 * Screen.height / 320));
-        txt_Info.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Enemies Killed : ", enemiesKilled), "/"), totalEnm);
-        Monitor.enemiesLabel = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Enemies Killed : ", enemiesKilled), "/"), totalEnm);
+        txt_Info.text = "Enemies Killed : " + enemiesKilled + "/" + totalEnm;
+        Monitor.enemiesLabel = "Enemies Killed : " + enemiesKilled + "/" + totalEnm;
         txt_Info.enabled = false;
         if (level == 5)
         {
@@ -117,7 +116,7 @@ public class EnemyManager : MonoBehaviour
     public virtual void Update()
     {
         // Spawning stops once countSpawnEnemies reaches totalEnm; bots do not add to that count.
-        if (GamePlay.playerStatus != PlayerStatus.deActived && countSpawnEnemies < totalEnm && RuntimeServices.EqualityOperator(spawnEnemyFlag, 1))
+        if (GamePlay.playerStatus != PlayerStatus.deActived && countSpawnEnemies < totalEnm && spawnEnemyFlag == 1)
         {
             currentTime += Time.deltaTime;
             topEnmTime += Time.deltaTime;
@@ -140,7 +139,7 @@ public class EnemyManager : MonoBehaviour
                     RespawnTopEnemies();
                 }
             }
-            if (!RuntimeServices.EqualityOperator(botsPrefabArray, null) && botsPrefabArray.Length != 0)
+            if (botsPrefabArray != null && botsPrefabArray.Length != 0)
             {
                 if (!(botsCurrentTime <= botsSpawnTime))
                 {
@@ -277,8 +276,8 @@ public class EnemyManager : MonoBehaviour
     {
         enemiesKilled++;
         // Label and monitor text read as "Enemies Killed : 3/20".
-        txt_Info.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Enemies Killed : ", enemiesKilled), "/"), totalEnm);
-        Monitor.enemiesLabel = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Enemies Killed : ", enemiesKilled), "/"), totalEnm);
+        txt_Info.text = "Enemies Killed : " + enemiesKilled + "/" + totalEnm;
+        Monitor.enemiesLabel = "Enemies Killed : " + enemiesKilled + "/" + totalEnm;
     }
 
     public virtual void CountBotsKilled()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Fire button and touch-drag aiming; isFired stays 1 while a touch on the button is held.
