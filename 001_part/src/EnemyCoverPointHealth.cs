@@ -30,7 +30,7 @@ public class EnemyCoverPointHealth : MonoBehaviour
         eCPTag = 1;
         // Each instance overwrites this static in Awake, so it refers to whichever cover point
         // woke last.
-        @delegate = (EnemyCoverPointHealth)this;
+        @delegate = this;
     }
 
     public virtual void Update()
@@ -42,22 +42,17 @@ public class EnemyCoverPointHealth : MonoBehaviour
         // Health can go below zero; any value at or under zero destroys the object.
         health -= amount;
         // Smoke spawns at the cover point's own position on every hit, fatal or not.
-        Transform instantiateEffect = (Transform)UnityEngine.Object.Instantiate(smokeEffect, transform.position, smokeEffect.localRotation);
+        UnityEngine.Object.Instantiate(smokeEffect, transform.position, smokeEffect.localRotation);
         if (health <= 0)
         {
             // Camera shake and removal happen only on the hit that takes health to zero or less.
-            iTween.ShakePosition(Camera.main.gameObject, iTween.Hash(new object[] {
-                "amount",
-                new Vector3(0.08f, 0.05f, 0),
-                "time",
-                0.05f
-            }));
-            Transform instantiateHitEffect = (Transform)UnityEngine.Object.Instantiate(hitEffect, hit.point, hitEffect.localRotation);
+            iTween.ShakePosition(Camera.main.gameObject, iTween.Hash("amount", new Vector3(0.08f, 0.05f, 0), "time", 0.05f));
+            UnityEngine.Object.Instantiate(hitEffect, hit.point, hitEffect.localRotation);
             UnityEngine.Object.Destroy(transform.gameObject);
         }
         else
         {
-            Transform instantiateHitEffect2 = (Transform)UnityEngine.Object.Instantiate(hitEffect, hit.point, hitEffect.localRotation);
+            UnityEngine.Object.Instantiate(hitEffect, hit.point, hitEffect.localRotation);
         }
     }
 

@@ -69,7 +69,7 @@ public class EnemyManager : MonoBehaviour
 
     public virtual void Awake()
     {
-        @delegate = (EnemyManager)this;
+        @delegate = this;
         currentTime = 0;
         enemiesKilled = 0;
         countSpawnedBots = 0;
@@ -164,12 +164,10 @@ public class EnemyManager : MonoBehaviour
     public virtual void RespawnGroundEnemies()
     {
         currentTime = 0;
-        Int32 selectedCP = default(Int32);
-        Int32 free = default(Int32);
-        Int32 selectedEnm = default(Int32);
-        Int32 enmType = default(Int32);
-        selectedEnm = UnityEngine.Random.Range(0, enemyPrefabArray.Length);
-        enmType = (selectedEnm + 1);
+        Int32 selectedCP;
+        Int32 free;
+        Int32 selectedEnm = UnityEngine.Random.Range(0, enemyPrefabArray.Length);
+        Int32 enmType = selectedEnm + 1;
         // On level 5 the first ground enemy is forced to type 2 while oneTimeFlag is 0.
         if (GamePlay.oneTimeFlag == 0 && enemyPrefabArray.Length > 1 && level == 5)
         {
@@ -188,8 +186,7 @@ public class EnemyManager : MonoBehaviour
                 // The point is marked "full" before the enemy arrives so no other spawn picks it.
                 enmCoverPtArray[selectedCP].tag = "full";
                 Enemy.availableEnemy++;
-                Transform instantiatedEnemy = null;
-                instantiatedEnemy = (Transform)UnityEngine.Object.Instantiate(enemyPrefabArray[selectedEnm], enmSpnPointArray[rnd].position, enemyPrefabArray[selectedEnm].localRotation);
+                Transform instantiatedEnemy = (Transform)UnityEngine.Object.Instantiate(enemyPrefabArray[selectedEnm], enmSpnPointArray[rnd].position, enemyPrefabArray[selectedEnm].localRotation);
                 ((Enemy)instantiatedEnemy.GetComponent(typeof(Enemy))).enemyStatus = EnemyStatus.run;
                 ((Enemy)instantiatedEnemy.GetComponent(typeof(Enemy))).gun.renderer.enabled = false;
                 ((Enemy)instantiatedEnemy.GetComponent(typeof(Enemy))).animator.SetBool("Run", true);
@@ -206,13 +203,10 @@ public class EnemyManager : MonoBehaviour
                     GamePlay.oneTimeFlag = 1;
                     spawnEnemyFlag = 0;
                     ((Enemy)instantiatedEnemy.GetComponent(typeof(Enemy))).neckForType2.collider.enabled = false;
-                    Component[] componentEnemyObject = null;
-                    componentEnemyObject = instantiatedEnemy.GetComponents(typeof(CapsuleCollider));
-                    Component[] comps = (Component[])componentEnemyObject;
+                    Component[] comps = instantiatedEnemy.GetComponents(typeof(CapsuleCollider));
                     for (Int32 i = 0, length = comps.Length; i < length; i++)
                     {
-                        Component component = (Component)comps[i];
-                        ((CapsuleCollider)component).enabled = false;
+                        ((CapsuleCollider)comps[i]).enabled = false;
                     }
                 }
             }
@@ -226,8 +220,8 @@ public class EnemyManager : MonoBehaviour
     public virtual void RespawnTopEnemies()
     {
         topEnmTime = 0;
-        Int32 selectedCP = default(Int32);
-        Int32 free = default(Int32);
+        Int32 selectedCP;
+        Int32 free;
         while (true)
         {
             free = 0;
@@ -269,7 +263,7 @@ public class EnemyManager : MonoBehaviour
         // Later bots wait 12 to 21 whole seconds; the timer keeps running past the total only
         // while spawning is allowed.
         botsSpawnTime = UnityEngine.Random.Range(12, 22);
-        Transform instantiatedBot = (Transform)UnityEngine.Object.Instantiate(botsPrefabArray[selectedBot], enmSpnPointArray[rnd].position, botsPrefabArray[selectedBot].localRotation);
+        UnityEngine.Object.Instantiate(botsPrefabArray[selectedBot], enmSpnPointArray[rnd].position, botsPrefabArray[selectedBot].localRotation);
     }
 
     public virtual void CountEnemiesKilled()

@@ -20,7 +20,7 @@ public class InstructionScreen : MonoBehaviour
 	{
 		EnemyManager.spawnEnemyFlag=1;
 		GamePlay.playerStatus = PlayerStatus.actived;
-		GetComponent<Transform> ().guiTexture.enabled = false ;
+		guiTexture.enabled = false ;
 		Destroy (gameObject,0.2f);
 	}
 }

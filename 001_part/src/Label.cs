@@ -13,9 +13,8 @@ public class Label : MonoBehaviour
         transform.guiText.pixelOffset = Vector2.Lerp(transform.guiText.pixelOffset, new Vector2(transform.guiText.pixelOffset.x, transform.guiText.pixelOffset.y + 20), Time.deltaTime * 5);
         // Alpha drops 0.4 per second, so a fully opaque label is destroyed after about 2.5
         // seconds.
-        float a = transform.guiText.color.a - 0.2f * Time.deltaTime * 2;
         Color tempcolor = transform.guiText.color;
-        tempcolor.a = a;
+        tempcolor.a -= 0.2f * Time.deltaTime * 2;
         transform.guiText.color = tempcolor;
         if(!(transform.guiText.color.a > 0)) Destroy(transform.gameObject);
     }

@@ -20,7 +20,6 @@ public class LeftClick : MonoBehaviour
 
     public virtual void Update()
     {
-        bool active = true;
         int touchCount = Input.touchCount;
         if (PlayerStatus.deActived != GamePlay.playerStatus && 0 < touchCount)
         {
@@ -29,7 +28,7 @@ public class LeftClick : MonoBehaviour
                 Touch touch = Input.GetTouch(i);
                 // Each touch that begins on the visible button is handled, so several new touches
                 // in one frame can each trigger it.
-                if (guiTexture.HitTest(touch.position) && guiTexture.enabled == active)
+                if (guiTexture.HitTest(touch.position) && guiTexture.enabled)
                 {
                     if (touch.phase == TouchPhase.Began)
                     {

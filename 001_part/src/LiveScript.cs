@@ -13,9 +13,7 @@ public class LiveScript : MonoBehaviour
 	public void Awake ()
 	{
 		print(isCreated);
-		bool condition;
-		condition = isCreated == true;
-		if (condition) {
+		if (isCreated) {
 			Destroy (gameObject);
 		} else {
 			DontDestroyOnLoad (gameObject);

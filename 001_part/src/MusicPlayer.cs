@@ -28,8 +28,7 @@ public class MusicPlayer : MonoBehaviour
     /// </summary>
     public virtual void Awake ()
     {
-        bool crtTag = true;
-        if(isCreated == crtTag)
+        if(isCreated)
         {
             Destroy(gameObject);
         }
@@ -46,9 +45,8 @@ public class MusicPlayer : MonoBehaviour
     }
     public virtual void PlaySound(int number)
     {
-        int a = number; 
         // Only 1 has a clip; any other number is ignored.
-        if(a == 1) 
+        if(number == 1)
         {
             audio.PlayOneShot(sound_Shoot);
         }

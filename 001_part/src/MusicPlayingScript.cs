@@ -27,12 +27,11 @@ public class MusicPlayingScript : MonoBehaviour
     /// </summary>
     public virtual void Awake ()
     {
-        bool crtTag = true;
         targetMusicFlag = "menu";
         @delegate = this;
 
         DontDestroyOnLoad(transform.gameObject);
-        if(isCreated == crtTag) Destroy(transform.gameObject);
+        if(isCreated) Destroy(transform.gameObject);
         isCreated = true;
     }
     public virtual void Start ()

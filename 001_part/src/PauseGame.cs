@@ -13,7 +13,7 @@ public class PauseGame : MonoBehaviour
     /// </summary>
     public virtual void Start ()
     {
-        (transform as Transform).active = false;
+        transform.active = false;
     }
     public virtual void OnMouseDown ()
     {

@@ -34,20 +34,20 @@ public class PlayerCoverPointHealth : MonoBehaviour
         if(pCPTag == 1)
         {
         health -= reduceAmount;      
-        Transform smokeInstance = (Transform)Instantiate(smokeEffect, transform.position, smokeEffect.localRotation);
+        Instantiate(smokeEffect, transform.position, smokeEffect.localRotation);
         
         if(!(health > 0))
         {
             // The camera shakes only when the cover breaks.
             iTween.ShakePosition(Camera.main.gameObject, iTween.Hash("amount",new Vector3(0.2f,0.1f,0.2f),"time",0.3f));
             
-            Transform effectInstance = (Transform)Instantiate(effect, transform.position, effect.localRotation);
+            Instantiate(effect, transform.position, effect.localRotation);
             pCPTag = 0;            
             Destroy(transform.gameObject);       
         }
         else
         {
-            Transform effectInstance = (Transform)Instantiate(effect, transform.position, effect.localRotation);
+            Instantiate(effect, transform.position, effect.localRotation);
         }
         }
     }

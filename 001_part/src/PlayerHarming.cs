@@ -36,15 +36,14 @@ public class PlayerHarming : MonoBehaviour
         // only once.
         if (collideObj.transform.GetComponent(typeof(PlayerCoverPointHealth))!=null && transform.tag == "1")
         {    
-            (transform).tag = "0";
-            PlayerCoverPointHealth script1 = (collideObj.transform.GetComponent(typeof(PlayerCoverPointHealth)) as PlayerCoverPointHealth);
-            script1.DamageCover((int)damageCpAmount);     
+            transform.tag = "0";
+            (collideObj.transform.GetComponent(typeof(PlayerCoverPointHealth)) as PlayerCoverPointHealth).DamageCover((int)damageCpAmount);     
             Destroy(transform.gameObject);       
         }
         if (collideObj.tag == "protector" && transform.tag=="1")
         {
             transform.tag = "0";
-            Transform effectInstance = (Transform)Instantiate(coverEffect, transform.position, coverEffect.localRotation);
+            Instantiate(coverEffect, transform.position, coverEffect.localRotation);
             renderer.enabled = false;
             Destroy(transform.gameObject,0.2f);
         }

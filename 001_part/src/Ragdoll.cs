@@ -23,12 +23,10 @@ public class Ragdoll : MonoBehaviour
         	{
 	            // Values 0 to 3 out of 0 to 9 give a 40% chance to push the body on a hitPart 0
 	            // hit.
-	            int a = Random.Range(0,10);
-	            if(a < 4) mainPart.rigidbody.AddForce(ray.direction * Random.Range(500,2000));
+	            if(Random.Range(0,10) < 4) mainPart.rigidbody.AddForce(ray.direction * Random.Range(500,2000));
 	        }   
             // The head gets a push half the time, for any hitPart.
-            int b = Random.Range(0,2);
-            if(b == 0) head.rigidbody.AddForce(ray.direction * Random.Range(300,600));             
+            if(Random.Range(0,2) == 0) head.rigidbody.AddForce(ray.direction * Random.Range(300,600));             
         }
         else
         {

@@ -17,7 +17,6 @@ public class RightClick : MonoBehaviour
 
     public virtual void Update()
     {
-        bool active = true;
         int touchCount = Input.touchCount;
         // Touches are ignored while the player is deActived. With zero touches the loop is
         // skipped.
@@ -28,7 +27,7 @@ public class RightClick : MonoBehaviour
                 Touch touch = Input.GetTouch(i);
                 // Because the button must be enabled, a hidden button ignores touches until it is
                 // shown again.
-                if (guiTexture.HitTest(touch.position) && guiTexture.enabled == active)
+                if (guiTexture.HitTest(touch.position) && guiTexture.enabled)
                 {
                     if (touch.phase == TouchPhase.Began)
                     {

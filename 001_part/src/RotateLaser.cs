@@ -41,7 +41,7 @@ public class RotateLaser : MonoBehaviour
 			// at Start.
 			reducePcAmount= PlayerCoverPointHealth.@delegate.health;
 			// Empty object the laser aims at; iTween moves it around the player.
-			target = new GameObject ( "Laser Target" ) as GameObject;
+			target = new GameObject ( "Laser Target" );
 			target.transform.position = GamePlay.player.position;
 			currentPosition = target.transform.position;
 			speed = 4f;
@@ -56,34 +56,16 @@ public class RotateLaser : MonoBehaviour
 
 public void RotateRandomly(){
             if (GamePlay.playerStatus != PlayerStatus.deActived) {
-                float random;	
-                Vector3 position;
-                float distance;
-                float time;
                 // Integer Random.Range excludes its upper bound, so x shifts by -2..2 and y by
                 // 0..2 from the player.
-                random = currentPosition.x + Random.Range (-2, 3);
-                position = new Vector3 (random, currentPosition.y + Random.Range (0, 3), target.transform.position.z);
-                distance = Vector3.Distance (position, target.transform.position);
+                float x = currentPosition.x + Random.Range (-2, 3);
+                Vector3 position = new Vector3 (x, currentPosition.y + Random.Range (0, 3), target.transform.position.z);
+                float distance = Vector3.Distance (position, target.transform.position);
                 // Keeps drift speed constant: a 2-unit move at speed 4 takes 0.5 seconds.
-                time = distance / speed;
+                float time = distance / speed;
                 // oncomplete calls this method again, so the drift loops until the player is
                 // deactivated.
-                iTween.MoveTo ((target), (iTween.Hash (new object[]
-                                                                                                                                        {
-                    "position",
-                    position,
-                    "time",
-                    time,
-                    "easetype",
-                    iTween.EaseType.easeInOutSine,
-                    "oncomplete",
-                    "RotateRandomly",
-                    "oncompletetarget",
-                    gameObject
-                }
-                )
-                ));
+                iTween.MoveTo (target, iTween.Hash ("position", position, "time", time, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "RotateRandomly", "oncompletetarget", gameObject));
             }
         }
 
@@ -103,10 +85,8 @@ public void RotateRandomly(){
             shootTimer += Time.deltaTime;
             // The next drift target is picked around the player's current position.
             currentPosition = GamePlay.player.position;
-            Vector3 fwd;
-            Vector3 position;
-            fwd = transform.TransformDirection(Vector3.forward);
-            position = transform.position;
+            Vector3 fwd = transform.TransformDirection(Vector3.forward);
+            Vector3 position = transform.position;
 
             // Casts along the laser's forward direction up to 150 units.
             if (Physics.Raycast(position, fwd, out hit, 150))
@@ -116,7 +96,7 @@ public void RotateRandomly(){
                     plrHited = 1;
                     StartCoroutine(ActiveFlashLight());
                 }
-                if ((PlayerCoverPointHealth)hit.transform.GetComponent(typeof(PlayerCoverPointHealth)) != null && timer > shootTime)
+                if (hit.transform.GetComponent(typeof(PlayerCoverPointHealth)) != null && timer > shootTime)
                 {
                     pcHited = 1;
                     playerCoverBlock = hit.transform;
@@ -135,8 +115,7 @@ public void RotateRandomly(){
         plrHited = 0;
         pcHited = 0;
         lineRenderer.material = laserRedMat;
-        int random;
-        random = Random.Range(8, 15);
+        int random = Random.Range(8, 15);
         yield return new WaitForSeconds(random);
        ((Enemy)parent.GetComponent (typeof(Enemy))).animator.SetBool("Idle",false);
         timer = 0;
@@ -157,13 +136,13 @@ public void RotateRandomly(){
         timer = -100000;
         iTween.Stop(target.gameObject);
         lineRenderer.material = laserBlueMat;
-        iTween.ScaleTo((roundLaser.gameObject), iTween.Hash("scale", new Vector3(5, 5, 5), "time", 0.4f));
+        iTween.ScaleTo(roundLaser.gameObject, iTween.Hash("scale", new Vector3(5, 5, 5), "time", 0.4f));
         yield return new WaitForSeconds(0.2f);
-        iTween.ScaleTo((roundLaser.gameObject), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.4f));
+        iTween.ScaleTo(roundLaser.gameObject, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.4f));
         yield return new WaitForSeconds(0.4f);
         // An enemy killed during the charge neither fires nor re-arms.
         if (((Enemy)parent.GetComponent(typeof(Enemy))).enemyStatus == EnemyStatus.deActived) yield break;
-        iTween.ScaleTo((roundLaser.gameObject), iTween.Hash("scale", new Vector3(5, 5, 5), "time", 0.4f));
+        iTween.ScaleTo(roundLaser.gameObject, iTween.Hash("scale", new Vector3(5, 5, 5), "time", 0.4f));
         shootFlag = true;
         GamePlay.@delegate.audioSource.audio.PlayOneShot(sound_SnipperShot);
         // A cover hit takes priority, so the player is not damaged when both flags are set.
@@ -179,9 +158,8 @@ public void RotateRandomly(){
             if (plrHited == 1)
             {
                 GamePlay.@delegate.ReduceHealth(reduceAmount);
-                Transform effect;
                 // Spawns at the ray's most recent hit point.
-                effect = (Transform)Instantiate(laserEffect, hit.point, laserEffect.localRotation);
+                Instantiate(laserEffect, hit.point, laserEffect.localRotation);
             }
         }
        

@@ -25,10 +25,10 @@ public class WobbleEffect : MonoBehaviour
 /// Each tween's oncomplete starts the other, so the wobble repeats for the object's lifetime.
 /// </summary>
 public void scaleIn(){
-	iTween.ScaleTo((gameObject), iTween.Hash( "scale",  ownScale + new Vector3 ( wobbleAmount , - wobbleAmount , wobbleAmount ) , "time" , dur, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "scaleOut", "oncompletetarget", gameObject ));
+	iTween.ScaleTo(gameObject, iTween.Hash( "scale",  ownScale + new Vector3 ( wobbleAmount , - wobbleAmount , wobbleAmount ) , "time" , dur, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "scaleOut", "oncompletetarget", gameObject ));
 }
 
 public void scaleOut(){
-	iTween.ScaleTo((gameObject), iTween.Hash( "scale",  ownScale + new Vector3 ( - wobbleAmount , wobbleAmount , - wobbleAmount ) , "time", dur, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "scaleIn", "oncompletetarget", gameObject ));
+	iTween.ScaleTo(gameObject, iTween.Hash( "scale",  ownScale + new Vector3 ( - wobbleAmount , wobbleAmount , - wobbleAmount ) , "time", dur, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "scaleIn", "oncompletetarget", gameObject ));
 }
 }
