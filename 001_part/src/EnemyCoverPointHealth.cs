@@ -55,8 +55,4 @@ public class EnemyCoverPointHealth : MonoBehaviour
             UnityEngine.Object.Instantiate(hitEffect, hit.point, hitEffect.localRotation);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -63,10 +63,6 @@ public class EnemyManager : MonoBehaviour
     [NonSerialized]
     public static Int32 botFirstTimeFlag;
 
-    public EnemyManager() : base()
-    {
-    }
-
     public virtual void Awake()
     {
         @delegate = this;
@@ -277,9 +273,5 @@ public class EnemyManager : MonoBehaviour
     public virtual void CountBotsKilled()
     {
         totalBotsKilled++;
-    }
-
-    public virtual void Main()
-    {
     }
 }

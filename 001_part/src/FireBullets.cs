@@ -37,10 +37,6 @@ public class FireBullets : MonoBehaviour
 
     private Int32 isTouched;
 
-    public FireBullets() : base()
-    {
-    }
-
     public virtual void Awake()
     {
         isTouchedCancled = 0;
@@ -153,9 +149,5 @@ public class FireBullets : MonoBehaviour
             isFired = 0;
             guiTexture.texture = texture_rightNormal;
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -8,10 +8,6 @@ using UnityEngine;
 [Serializable]
 public class LeftClick : MonoBehaviour
 {
-    public LeftClick()
-    {
-    }
-
     public virtual void Start()
     {
         // Starts hidden, so no left press can register until the texture is enabled elsewhere.
@@ -67,9 +63,5 @@ public class LeftClick : MonoBehaviour
             GamePlay.oneTimeFlag = 3;
             GamePlay.@delegate.DeactiveIndicator();
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

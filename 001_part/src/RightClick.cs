@@ -7,10 +7,6 @@ using UnityEngine;
 [Serializable]
 public class RightClick : MonoBehaviour
 {
-    public RightClick()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -66,9 +62,5 @@ public class RightClick : MonoBehaviour
             GamePlay.oneTimeFlag = 3;
             GamePlay.@delegate.DeactiveIndicator();
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }
